@@ -109,15 +109,15 @@ namespace PriveZa
             textBox1.ForeColor = Color.Black;
             // Image.FromFile throws if a file is missing under installPath\Images, so the window
             // cannot be built without all nine images.
-            POV_Off = Image.FromFile(installPath + @"\Images\POV_Off.png");
-            angle_0 = Image.FromFile(installPath + @"\Images\00.png");
-            angle_45 = Image.FromFile(installPath + @"\Images\45.png");
-            angle_90 = Image.FromFile(installPath + @"\Images\90.png");
-            angle_135 = Image.FromFile(installPath + @"\Images\135.png");
-            angle_180 = Image.FromFile(installPath + @"\Images\180.png");
-            angle_225 = Image.FromFile(installPath + @"\Images\225.png");
-            angle_270 = Image.FromFile(installPath + @"\Images\270.png");
-            angle_315 = Image.FromFile(installPath + @"\Images\315.png");
+            POV_Off = Image.FromFile(installPath + @"/Images/POV_Off.png");
+            angle_0 = Image.FromFile(installPath + @"/Images/00.png");
+            angle_45 = Image.FromFile(installPath + @"/Images/45.png");
+            angle_90 = Image.FromFile(installPath + @"/Images/90.png");
+            angle_135 = Image.FromFile(installPath + @"/Images/135.png");
+            angle_180 = Image.FromFile(installPath + @"/Images/180.png");
+            angle_225 = Image.FromFile(installPath + @"/Images/225.png");
+            angle_270 = Image.FromFile(installPath + @"/Images/270.png");
+            angle_315 = Image.FromFile(installPath + @"/Images/315.png");
 
             // Kept so DoWork can filter the shared event list down to this device.
             GUID = joystick.Information.InstanceGuid;

@@ -96,16 +96,16 @@ namespace PriveZa
             textBox1.BackColor = Color.DarkGray;
             textBox1.ForeColor = Color.Black;
 
-            POV_Off = Image.FromFile(installPath + "\\Images\\POV_Off.png");
+            POV_Off = Image.FromFile(installPath + "/Images/POV_Off.png");
 
-            angle_0 = Image.FromFile(installPath + "\\Images\\00.png");
-            angle_45 = Image.FromFile(installPath + "\\Images\\45.png");
-            angle_90 = Image.FromFile(installPath + "\\Images\\90.png");
-            angle_135 = Image.FromFile(installPath + "\\Images\\135.png");
-            angle_180 = Image.FromFile(installPath + "\\Images\\180.png");
-            angle_225 = Image.FromFile(installPath + "\\Images\\225.png");
-            angle_270 = Image.FromFile(installPath + "\\Images\\270.png");
-            angle_315 = Image.FromFile(installPath + "\\Images\\315.png");
+            angle_0 = Image.FromFile(installPath + "/Images/00.png");
+            angle_45 = Image.FromFile(installPath + "/Images/45.png");
+            angle_90 = Image.FromFile(installPath + "/Images/90.png");
+            angle_135 = Image.FromFile(installPath + "/Images/135.png");
+            angle_180 = Image.FromFile(installPath + "/Images/180.png");
+            angle_225 = Image.FromFile(installPath + "/Images/225.png");
+            angle_270 = Image.FromFile(installPath + "/Images/270.png");
+            angle_315 = Image.FromFile(installPath + "/Images/315.png");
 
             // joy1 must be non-null: it supplies the GUID, the POV count, the hat values and the
             // first eight axes.

@@ -117,15 +117,15 @@ namespace PriveZa
             textBox1.ForeColor = System.Drawing.Color.Black;
             // The images must exist under installPath\Images, or Image.FromFile throws and the
             // form is not built.
-            POV_Off = Image.FromFile(installPath + "\\Images\\POV_Off.png");
-            angle_0 = Image.FromFile(installPath + "\\Images\\00.png");
-            angle_45 = Image.FromFile(installPath + "\\Images\\45.png");
-            angle_90 = Image.FromFile(installPath + "\\Images\\90.png");
-            angle_135 = Image.FromFile(installPath + "\\Images\\135.png");
-            angle_180 = Image.FromFile(installPath + "\\Images\\180.png");
-            angle_225 = Image.FromFile(installPath + "\\Images\\225.png");
-            angle_270 = Image.FromFile(installPath + "\\Images\\270.png");
-            angle_315 = Image.FromFile(installPath + "\\Images\\315.png");
+            POV_Off = Image.FromFile(installPath + "/Images/POV_Off.png");
+            angle_0 = Image.FromFile(installPath + "/Images/00.png");
+            angle_45 = Image.FromFile(installPath + "/Images/45.png");
+            angle_90 = Image.FromFile(installPath + "/Images/90.png");
+            angle_135 = Image.FromFile(installPath + "/Images/135.png");
+            angle_180 = Image.FromFile(installPath + "/Images/180.png");
+            angle_225 = Image.FromFile(installPath + "/Images/225.png");
+            angle_270 = Image.FromFile(installPath + "/Images/270.png");
+            angle_315 = Image.FromFile(installPath + "/Images/315.png");
             GUID = joy1.Information.InstanceGuid;
 
             // Set as soon as the form is built. It is cleared again in RunWorkerCompleted and
@@ -709,7 +709,7 @@ namespace PriveZa
 
                 for (i = 0; i < PovCnt; i++)
                 {
-                    POV_Value[0] = state1.PointOfViewControllers.GetValue(0);
+                    POV_Value[0] = (int)state1.PointOfViewControllers.GetValue(0);
                 }
                 ax_values[0] = state1.X;
                 ax_values[1] = state1.Y;

@@ -253,7 +253,7 @@ namespace PriveZa
             CurrMode = Mode.EventDriven;
             while (!backgroundWorker_Event.CancellationPending)
             {
-                List<DXclass.Event> events = DXclass.getInput(false);
+                IList<DXclass.Event> events = DXclass.getInput(false);
 
 
                 foreach (DXclass.Event ev in events)
