@@ -60,8 +60,11 @@ namespace PriveZa
         private readonly int[] AnalogCalMin = new int[12];
         private readonly int[] AnalogCalMax = new int[12];
 
-        private readonly string installPath = Application.StartupPath;
-        private readonly string SettingsFile = Path.Combine(Application.StartupPath, "PriveZa.ini");
+        /// <summary>
+        /// The program's folder, where the build puts Images/ and the settings file is kept.
+        /// </summary>
+        private static readonly string installPath = AppDomain.CurrentDomain.BaseDirectory;
+        private readonly string SettingsFile = Path.Combine(installPath, "PriveZa.ini");
 
         /// <summary>
         /// The device the pedal windows were opened for.

@@ -2319,7 +2319,6 @@ namespace PriveZa
             textBox1.AppendText(Txt);
 
             Txt = "";
-            runworker = true;
             base.OnPaint(e);
         }
 

@@ -60,7 +60,7 @@ namespace SharpDX.DirectInput
             var header = new Dictionary<string, string>();
             try
             {
-                foreach (string line in File.ReadLines(file))
+                foreach (string line in ReadLines(file))
                 {
                     int equals = line.IndexOf('=');
                     if (equals < 0)
@@ -73,6 +73,16 @@ namespace SharpDX.DirectInput
                 return null;
             }
             return header;
+        }
+
+        /// <summary>
+        /// The file's lines, read while others may append to it. The last one has no line end
+        /// yet when a write is still under way.
+        /// </summary>
+        internal static string[] ReadLines(string file)
+        {
+            using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                return reader.ReadToEnd().Split('\n');
         }
     }
 }

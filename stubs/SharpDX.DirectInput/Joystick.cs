@@ -3,7 +3,6 @@
 // GetBufferedData or GetCurrentState; a removed file detaches the device and these calls throw.
 using System;
 using System.Collections.Generic;
-using System.IO;
 
 namespace SharpDX.DirectInput
 {
@@ -134,8 +133,8 @@ namespace SharpDX.DirectInput
         /// </summary>
         private void ReadInputs(bool buffered)
         {
-            string[] lines = File.ReadAllText(file).Split('\n');
-            // The last piece has no line end yet, so it waits for the next read.
+            string[] lines = DirectInput.ReadLines(file);
+            // The last line waits for its line end.
             int complete = lines.Length - 1;
             if (complete < linesRead)
                 linesRead = 0;
