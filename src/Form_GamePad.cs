@@ -330,7 +330,12 @@ namespace PriveZa
             PedalGuid = device.GUID;
             PedalConnected = true;
             PedalCalForm = new PedalCalibration(this, device.GUID, ((ComboboxItem)comboPedalAxe.SelectedItem).Value, device.joystick);
-            PedalCalForm.Show();
+            // Calibrating the clutch alone of pedals without one, the window closes before it
+            // is shown.
+            if (PedalCalForm.IsDisposed)
+                isOpen_PedalCalF = false;
+            else
+                PedalCalForm.Show();
         }
 
         private void btnPedalTest_Click(object sender, EventArgs e)

@@ -40,6 +40,10 @@ namespace PriveZa.Tests
             Pedals(2);
             Start();
             Select("pedals");
+            Find<ComboBox>(Main, "comboPedalAxe").SelectedIndex = 3;
+            Click(Main, "btnPedalCalibration");
+            Assert.Null(Open<PedalCalibration>());
+            Find<ComboBox>(Main, "comboPedalAxe").SelectedIndex = 0;
             var window = OpenWith<PedalCalibration>("btnPedalCalibration");
             var axe = Find<Label>(window, "lblAxe");
 
