@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,7 +7,7 @@ namespace PriveZa.Tests
 {
     public class PedalTestTests : Ui
     {
-        private readonly string Folder = Path.Combine(Path.GetTempPath(), "PriveZa-csv-" + Guid.NewGuid().ToString("N"));
+        private string Folder => Path.Combine(Devices, "csv");
 
         private PedalTest OpenPedalTest(int axes)
         {
@@ -90,12 +89,6 @@ namespace PriveZa.Tests
             Select("brakes");
             window = OpenWith<PedalTest>("btnPedalTest");
             Assert.False(Main.isClutchConnected());
-        }
-
-        public new void Dispose()
-        {
-            base.Dispose();
-            Directory.Delete(Folder, true);
         }
     }
 }
