@@ -172,7 +172,12 @@ namespace PriveZa
 
    
             Curr_val = val;
-            pictureBox.Invalidate();
+            // The workers call this, and Mono's Invalidate is not safe from another thread, so
+            // the repaint goes to the UI thread once the window has a handle.
+            if (pictureBox.IsHandleCreated)
+            {
+                pictureBox.BeginInvoke(new MethodInvoker(pictureBox.Invalidate));
+            }
         }
         #endregion
 

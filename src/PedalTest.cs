@@ -220,6 +220,19 @@ namespace PriveZa
             pictureBoxClutch.Invalidate();
         }
 
+        /// <summary>
+        /// The workers repaint through the UI thread, since Mono's Invalidate is not safe from
+        /// another thread. BeginInvoke does not wait, because Stop Writing blocks the UI thread
+        /// until the worker answers. Before Show() creates the handle there is nothing to repaint.
+        /// </summary>
+        private void InvalidateFromWorker(Control control)
+        {
+            if (control.IsHandleCreated)
+            {
+                control.BeginInvoke(new MethodInvoker(control.Invalidate));
+            }
+        }
+
         private void backgroundWorker_Event_DoWork(object sender, DoWorkEventArgs e)
         {
             // CurrMode is set from inside the worker, so it reads Mode.Off until this method
@@ -283,8 +296,8 @@ namespace PriveZa
                         CurrThrottleVal = (int)ThrottleVal;
                         CurrThrottlePercent = ((double)CurrThrottleVal / 65535);
 
-                        pictureBoxThrottle.Invalidate();
-                        labelThrottle.Invalidate();
+                        InvalidateFromWorker(pictureBoxThrottle);
+                        InvalidateFromWorker(labelThrottle);
                     }
                 }
                 if (BrakeVal != null)
@@ -294,8 +307,8 @@ namespace PriveZa
                         CurrBrakeVal = (int)BrakeVal;
                         CurrBrakePercent = ((double)CurrBrakeVal / 65535);
 
-                        pictureBoxBrake.Invalidate();
-                        labelBrake.Invalidate();
+                        InvalidateFromWorker(pictureBoxBrake);
+                        InvalidateFromWorker(labelBrake);
                     }
                 }
                 if (ClutchVal != null)
@@ -305,8 +318,8 @@ namespace PriveZa
                         CurrClutchVal = (int)ClutchVal;
                         CurrClutchPercent = ((double)CurrClutchVal / 65535);
 
-                        pictureBoxClutch.Invalidate();
-                        labelClutch.Invalidate();
+                        InvalidateFromWorker(pictureBoxClutch);
+                        InvalidateFromWorker(labelClutch);
                     }
                 }
 
@@ -387,8 +400,8 @@ namespace PriveZa
                             add_term += Convert.ToSingle(wind_percent / 655.35).ToString(CultureInfo.InvariantCulture) + SeperatorArr[idxSeperator];
                         }
 
-                        pictureBoxThrottle.Invalidate();
-                        labelThrottle.Invalidate();
+                        InvalidateFromWorker(pictureBoxThrottle);
+                        InvalidateFromWorker(labelThrottle);
                     }
                     if (RawOffsets.Contains(0x4))
                     {
@@ -407,8 +420,8 @@ namespace PriveZa
                             add_term += Convert.ToSingle(wind_percent / 655.35).ToString(CultureInfo.InvariantCulture) + SeperatorArr[idxSeperator];
                         }
 
-                        pictureBoxBrake.Invalidate();
-                        labelBrake.Invalidate();
+                        InvalidateFromWorker(pictureBoxBrake);
+                        InvalidateFromWorker(labelBrake);
                     }
                     if (RawOffsets.Contains(0x8))
                     {
@@ -427,8 +440,8 @@ namespace PriveZa
                             add_term += Convert.ToSingle(wind_percent / 655.35).ToString(CultureInfo.InvariantCulture) + SeperatorArr[idxSeperator];
                         }
 
-                        pictureBoxClutch.Invalidate();
-                        labelClutch.Invalidate();
+                        InvalidateFromWorker(pictureBoxClutch);
+                        InvalidateFromWorker(labelClutch);
                     }
                     if (isWriting2File)
                     {

@@ -15,7 +15,17 @@ namespace PriveZa.Tests
             Pedals(axes);
             Start();
             Select("pedals");
-            return OpenWith<PedalTest>("btnPedalTest");
+            var window = OpenWith<PedalTest>("btnPedalTest");
+            WaitForMode(window, "EventDriven");
+            return window;
+        }
+
+        /// <summary>
+        /// A worker sets CurrMode only once it runs, and Start Writing does nothing before that.
+        /// </summary>
+        private static void WaitForMode(PedalTest window, string mode)
+        {
+            WaitFor(() => Field<object>(window, "CurrMode").ToString() == mode, mode + " mode");
         }
 
         private string[][] CsvFiles()
@@ -60,6 +70,7 @@ namespace PriveZa.Tests
             Press("pedals", "X 1234", "Z 4321");
             Find<RadioButton>(window, "radioButtonPulling").Checked = true;
             WaitFor(() => Field<int>(window, "CurrThrottleVal") == 1234);
+            WaitForMode(window, "Polling");
 
             Answer(() => Click(window, "buttonStartWriting"), DialogResult.OK, Folder);
             WaitFor(() => Field<System.Collections.Generic.List<string>>(window, "Pullevents").Count >= 5);
