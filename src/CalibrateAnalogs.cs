@@ -329,8 +329,8 @@ namespace PriveZa
                             ax_values[3] = state.RotationX;
                             ax_values[4] = state.RotationY;
                             ax_values[5] = state.RotationZ;
-                            ax_values[6] = state.Sliders[1];
-                            ax_values[7] = state.Sliders[0];
+                            ax_values[6] = state.Sliders[0];
+                            ax_values[7] = state.Sliders[1];
 
                             ax_values[8] = state1.X;
                             ax_values[9] = state1.Y;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SharpDX.DirectInput;
 
 namespace PriveZa
@@ -186,7 +187,29 @@ namespace PriveZa
             {
                 evt = Input(DeviceClass, OffsetFilter);
             }
+            if (MinChangeFilter > 0)
+            {
+                evt = evt.Where(e => AxisMoved(e, MinChangeFilter)).ToList();
+            }
             return evt;
+        }
+
+        static IDictionary<Tuple<Guid, JoystickOffset>, int> LastAxisValues = new Dictionary<Tuple<Guid, JoystickOffset>, int>();
+
+        /// <summary>
+        /// Axis offsets lie below the POVs. An axis event is kept when it moved at least MinChange
+        /// from the last value kept for that axis of that device; buttons and POVs are always kept.
+        /// </summary>
+        private static bool AxisMoved(Event e, int MinChange)
+        {
+            if (e.Offset >= JoystickOffset.PointOfViewControllers0)
+                return true;
+            var key = Tuple.Create(e.GUID, e.Offset);
+            int last;
+            if (LastAxisValues.TryGetValue(key, out last) && Math.Abs(e.Value - last) < MinChange)
+                return false;
+            LastAxisValues[key] = e.Value;
+            return true;
         }
 
         // DeviceClass: 0=all input devices
@@ -305,6 +328,11 @@ namespace PriveZa
                         }
                     }
                 }
+            }
+            // OffsetFilter holds offset names such as "X" or "Buttons3"; null keeps every event.
+            if (OffsetFilter != null)
+            {
+                evt = evt.Where(e => OffsetFilter.Contains(e.Offset.ToString())).ToList();
             }
             return evt;
         }

@@ -332,9 +332,7 @@ namespace PriveZa
             PedalCalForm = new PedalCalibration(this, device.GUID, ((ComboboxItem)comboPedalAxe.SelectedItem).Value, device.joystick);
             // Calibrating the clutch alone of pedals without one, the window closes before it
             // is shown.
-            if (PedalCalForm.IsDisposed)
-                isOpen_PedalCalF = false;
-            else
+            if (!PedalCalForm.IsDisposed)
                 PedalCalForm.Show();
         }
 

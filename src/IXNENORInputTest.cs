@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using SharpDX.DirectInput;
 
@@ -282,7 +283,7 @@ namespace PriveZa
                 const int VGap = 5;
                 // end of titles.
 
-                for (int NumofBtns = 0; NumofBtns < 32; NumofBtns++)
+                for (int NumofBtns = 0; NumofBtns < Math.Min(buttons, 32); NumofBtns++)
                 {
 
                                   
@@ -333,9 +334,9 @@ namespace PriveZa
                 }
                 ButtonRow++;
 
-                if (cb == 0 && ButtonRow == 0)
+                if (cb == 0)
                 {
-                    MxX = Button_locations[buttons - 1].X + 45;
+                    MxX = Button_locations.Max(p => p.X) + 45;
                 }
 
                 // draw POV Switches
@@ -2314,6 +2315,14 @@ namespace PriveZa
             Graphics g = groupBox1.CreateGraphics();
             g.DrawImage(buffer, 0, 0, buffer.Width, buffer.Height);
             g.Dispose();
+            bufferGraphics.Dispose();
+            buffer.Dispose();
+            F.Dispose();
+            b.Dispose();
+            On.Dispose();
+            On_p.Dispose();
+            Off.Dispose();
+            Off_p.Dispose();
             // Txt is filled on the worker thread and written to the log here, on the UI thread. It
             // is then cleared so each line appears only once.
             textBox1.AppendText(Txt);

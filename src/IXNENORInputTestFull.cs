@@ -4,6 +4,7 @@ namespace PriveZa
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Linq;
     using System.Threading;
     using System.Windows.Forms;
 
@@ -253,9 +254,9 @@ namespace PriveZa
             row++;
             cutVpos = cutVpos + 4;
 
-            if (w == 0 && row == 0)
+            if (w == 0)
             {
-                w = Button_locations[NumButtons - 1].X + 45;
+                w = Button_locations.Max(p => p.X) + 45;
             }
 
             Hpos = 420;
@@ -468,8 +469,8 @@ namespace PriveZa
                 ax_values[3] = Joystickstate1.RotationX;
                 ax_values[4] = Joystickstate1.RotationY;
                 ax_values[5] = Joystickstate1.RotationZ;
-                ax_values[6] = Joystickstate1.Sliders[1];
-                ax_values[7] = Joystickstate1.Sliders[0];
+                ax_values[6] = Joystickstate1.Sliders[0];
+                ax_values[7] = Joystickstate1.Sliders[1];
 
                 ax_values[8] = Joystickstate2.X;
                 ax_values[9] = Joystickstate2.Y;
@@ -689,6 +690,15 @@ namespace PriveZa
             Graphics gr = groupBox1.CreateGraphics();
             gr.DrawImage(bmp, 0, 0, bmp.Width, bmp.Height);
             gr.Dispose();
+            graphics.Dispose();
+            bmp.Dispose();
+            myFont.Dispose();
+            myFontBrush.Dispose();
+            myBrush.Dispose();
+            myPen.Dispose();
+            myOffBrush.Dispose();
+            myOffPen.Dispose();
+            myGREYBrush.Dispose();
 
             // Appending here keeps all TextBox access on the UI thread. Setting getState
             // afterwards releases the worker for its next read.
@@ -703,6 +713,12 @@ namespace PriveZa
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // The images are loaded in the constructor, which always runs before Dispose.
+            if (disposing)
+            {
+                foreach (Image image in new[] { POV_Off, angle_0, angle_45, angle_90, angle_135, angle_180, angle_225, angle_270, angle_315 })
+                    image.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -403,9 +403,9 @@ namespace PriveZa
             row_btn++;
             row_offset += 4;
 
-            if (row_spacer == 0 && row_btn == 0)
+            if (row_spacer == 0)
             {
-                row_l = Button_locations[ButtonCount - 1].X + 45;
+                row_l = Button_locations.Max(p => p.X) + 45;
             }
 
             // Creation of POV Hat , displayed with with graphics corresponding to an angle;
@@ -709,7 +709,7 @@ namespace PriveZa
 
                 for (i = 0; i < PovCnt; i++)
                 {
-                    POV_Value[0] = (int)state1.PointOfViewControllers.GetValue(0);
+                    POV_Value[i] = (int)state1.PointOfViewControllers.GetValue(i);
                 }
                 ax_values[0] = state1.X;
                 ax_values[1] = state1.Y;
@@ -717,8 +717,8 @@ namespace PriveZa
                 ax_values[3] = state1.RotationX;
                 ax_values[4] = state1.RotationY;
                 ax_values[5] = state1.RotationZ;
-                ax_values[6] = state1.Sliders[1];
-                ax_values[7] = state1.Sliders[0];
+                ax_values[6] = state1.Sliders[0];
+                ax_values[7] = state1.Sliders[1];
                 ax_values[8] = state2.X;
                 ax_values[9] = state2.Y;
                 ax_values[10] = state2.Z;
@@ -891,8 +891,8 @@ namespace PriveZa
 
                     // The hat must be pushed in order: up (0), right (9000), down (18000), left
                     // (27000). Values are hundredths of a degree. After left, Last_POV is 27000,
-                    // which has no case, so no more hat ticks happen until CheckIfFullyPassed sets
-                    // it back to -1.
+                    // which has no case, so no more hat ticks happen until CheckIfFullyPassed or
+                    // ResetTesting sets it back to -1.
                     switch (Last_POV)
                     {
                         case -1:
@@ -1125,6 +1125,15 @@ namespace PriveZa
             Graphics g2 = groupBox1.CreateGraphics();
             g2.DrawImage(tmpImage, 0, 0, tmpImage.Width, tmpImage.Height);
             g2.Dispose();
+            g.Dispose();
+            tmpImage.Dispose();
+            drawFont.Dispose();
+            textBrush.Dispose();
+            greenBrush.Dispose();
+            greenPen.Dispose();
+            blackBrush.Dispose();
+            blackPen.Dispose();
+            triangleButtonBrush.Dispose();
 
             // Txt is written only by the worker, and only while getState is false, so it is
             // emptied here before the flag is released.
@@ -1205,10 +1214,12 @@ namespace PriveZa
 
         /// <summary>
         /// Called from the worker thread, so every control change goes through Invoke. buttonStart
-        /// = 2 leaves Button 1's box as it is. This also zeroes the encoder counts.
+        /// = 2 leaves Button 1's box as it is. This also zeroes the encoder counts and restarts the
+        /// hat sequence.
         /// </summary>
         private void ResetTesting(int buttonStart = 1)
         {
+            Last_POV = -1;
             for (int i = buttonStart; i < 47; i++)
             {
                 CheckBox chk = (CheckBox)this.Controls.Find("CB_Button_" + i, true).FirstOrDefault();

@@ -114,7 +114,9 @@ namespace PriveZa
             NextAxe();
 
             DXclass.getInput(true);
-            MainForm.isOpen_PedalCalF = true;
+            // NextAxe closes, and so disposes, a window that has no pedal to calibrate. That
+            // window never opens, so the flag stays clear.
+            MainForm.isOpen_PedalCalF = !IsDisposed;
 
         }
         #endregion
@@ -537,6 +539,14 @@ namespace PriveZa
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                BackgndBrush.Dispose();
+                Axe_Brush.Dispose();
+                Curr_val_Brush.Dispose();
+                BoldArial_15.Dispose();
+                Brush_Value.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -31,6 +31,10 @@ namespace PriveZa
         /// final write.
         /// </summary>
         bool StophWriting = false;
+        /// <summary>
+        /// Set once a failed write has been reported, so a writing session shows one message.
+        /// </summary>
+        bool SaveErrorShown = false;
 
         int CurrThrottleVal;
         int CurrBrakeVal;
@@ -329,9 +333,22 @@ namespace PriveZa
                 // cleared.
                 if (csv_events.Count > LinesPerFile || StophWriting)
                 {
-                    CSVWriteEvents_New();
+                    try
+                    {
+                        CSVWriteEvents_New();
+                    }
+                    catch (Exception ex)
+                    {
+                        // The rows are kept for a later pass, as when the folder is missing.
+                        ShowSaveError(ex.Message);
+                    }
                     if (StophWriting)
                     {
+                        // Writing ends here, so no event is buffered after the last file, and
+                        // rows that could not be written are not carried into the next session.
+                        isWriting2File = false;
+                        csv_events.Clear();
+                        SaveErrorShown = false;
                         StophWriting = false;
                     }
                 }
@@ -451,9 +468,19 @@ namespace PriveZa
 
                 if (Pullevents.Count > LinesPerFile || StophWriting)
                 {
-                    CSVWritePulls();
+                    try
+                    {
+                        CSVWritePulls();
+                    }
+                    catch (Exception ex)
+                    {
+                        ShowSaveError(ex.Message);
+                    }
                     if (StophWriting)
                     {
+                        isWriting2File = false;
+                        Pullevents.Clear();
+                        SaveErrorShown = false;
                         StophWriting = false;
                     }
                 }
@@ -769,9 +796,8 @@ namespace PriveZa
 
         private bool StopEventWriting()
         {
-            // Handshake with the running worker: the worker writes what is buffered and then
-            // clears StophWriting. Only after that is isWriting2File dropped, so no buffered rows
-            // are left behind.
+            // Handshake with the running worker: the worker writes what is buffered, drops
+            // isWriting2File and then clears StophWriting, so no buffered rows are left behind.
             StophWriting = true;
             while (StophWriting)
             {
@@ -957,6 +983,19 @@ namespace PriveZa
             return OutPutStrs;
         }
 
+        /// <summary>
+        /// A failed write keeps the buffered rows and is tried again on later passes, so the
+        /// message is shown only for the first failure of a writing session.
+        /// </summary>
+        private void ShowSaveError(string text)
+        {
+            if (!SaveErrorShown)
+            {
+                SaveErrorShown = true;
+                MessageBox.Show(text);
+            }
+        }
+
         private void CSVWriteEvents_New()
         {
             // An empty buffer writes no file and does not advance the file number.
@@ -969,7 +1008,7 @@ namespace PriveZa
             // again on a later pass.
             if (!Directory.Exists(ParentDir))
             {
-                MessageBox.Show("Couldn't find Saving Directory!");
+                ShowSaveError("Couldn't find Saving Directory!");
                 return;
             }
             if (!ParentDir.EndsWith(@"\"))
@@ -1068,7 +1107,7 @@ namespace PriveZa
 
             if (!Directory.Exists(ParentDir))
             {
-                MessageBox.Show("Couldn't find Saving Directory!");
+                ShowSaveError("Couldn't find Saving Directory!");
                 return;
             }
             if (!ParentDir.EndsWith(@"\"))

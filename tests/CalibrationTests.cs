@@ -16,6 +16,8 @@ namespace PriveZa.Tests
             var start = window.Controls.Find("0", true).OfType<Button>().Single();
             var min = Find<Label>(window, "Lbl_Min_0");
             var max = Find<Label>(window, "Lbl_Max_0");
+            Press("col01", "Sliders0 1234");
+            WaitFor(() => Field<int[]>(window, "ax_values")[6] == 1234, "Slider0 in its own slot");
 
             start.PerformClick();
             Assert.Contains("Analog0=0,65535", File.ReadAllLines(SettingsFile));

@@ -20,6 +20,8 @@ namespace PriveZa.Tests
             Assert.Equal(new[] { (DeviceGuid(1), JoystickOffset.X, 0, 40000), (DeviceGuid(1), JoystickOffset.PointOfViewControllers0, 32, 9000), (DeviceGuid(2), JoystickOffset.Buttons3, 51, 128) },
                 events.Select(e => (e.GUID, e.Offset, e.RawOffset, e.Value)));
             Assert.Equal(new[] { "stick", "stick", "wheel" }, events.Select(e => e.DevName));
+            Press("stick", "X 100", "X 130", "Buttons1 128", "X 400", "Y 5");
+            Assert.Equal(new[] { 100, 400 }, DXclass.getInput(2, new[] { "X" }, 50).Select(e => e.Value));
 
             string stick = Path.Combine(Devices, "stick.txt");
             File.Move(stick, stick + ".off");

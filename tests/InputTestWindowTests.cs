@@ -31,6 +31,18 @@ namespace PriveZa.Tests
         }
 
         [Fact]
+        public void AnyOtherDeviceOpensAsBoard1WithEachOfItsButtonsInsideTheGroup()
+        {
+            Device("pad", 9, "pad", 2, 8, 0);
+            Start();
+            Select("pad");
+            var window = OpenWith<IXNENORInputTest>("btnInputTest");
+
+            Assert.True(Main.isOpen_InputForm);
+            Assert.True(Find<GroupBox>(window, "groupBox1").Width > Field<Point[]>(window, "Button_locations").Max(p => p.X) + 28);
+        }
+
+        [Fact]
         public void FullWindowShowsCollection2Button17InSlot66()
         {
             BoardDevices();
@@ -42,6 +54,7 @@ namespace PriveZa.Tests
             var log = Find<TextBox>(window, "textBox1");
             WaitFor(() => log.Text.Contains("1 (Button 66)        :       True"));
             Assert.True(Field<bool[]>(window, "Buttons_On")[66]);
+            Assert.True(Find<GroupBox>(window, "groupBox1").Width > Field<Point[]>(window, "Button_locations").Max(p => p.X) + 28);
         }
 
         [Fact]
@@ -100,6 +113,10 @@ namespace PriveZa.Tests
             Hat(18000);
             Hat(27000);
             Assert.True(Enumerable.Range(1, 4).All(hat => Box("Hat_" + hat).Checked));
+            Press("col01", "PointOfViewControllers1 18000");
+            WaitFor(() => pov[1] == 18000, "the second hat");
+            Press("col01", "PointOfViewControllers1 -1");
+            WaitFor(() => pov[1] == -1);
 
             var result = Find<Label>(window, "label2");
             foreach (var box in Find<GroupBox>(window, "groupBox3").Controls.OfType<CheckBox>())

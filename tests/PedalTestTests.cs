@@ -28,6 +28,20 @@ namespace PriveZa.Tests
             WaitFor(() => Field<object>(window, "CurrMode").ToString() == mode, mode + " mode");
         }
 
+        /// <summary>
+        /// The workers show their messages on their own thread, where no timer of this thread
+        /// reaches them, so the message is waited for here and closed from this thread.
+        /// </summary>
+        private static string WorkerMessage()
+        {
+            Form box = null;
+            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal)) != null, "a message");
+            string text = Field<string>(box, "msgbox_text");
+            box.DialogResult = DialogResult.OK;
+            WaitFor(() => !box.Visible, "the message to close");
+            return text;
+        }
+
         private string[][] CsvFiles()
         {
             return Directory.GetFiles(Folder, "*.csv", SearchOption.AllDirectories).OrderBy(file => file).Select(File.ReadAllLines).ToArray();
@@ -61,6 +75,34 @@ namespace PriveZa.Tests
             Assert.Equal(60, files[0].Length - 8);
             Assert.Equal("1000", files[0][8].Split(',')[2]);
             Assert.Equal(new[] { "", "", "", "500" }, files[1][8].Split(',').Skip(2).Take(4));
+        }
+
+        [Fact]
+        public void AFailedWriteIsReportedOnceAndItsRowsAreNotCarriedIntoTheNextSession()
+        {
+            var window = OpenPedalTest(3);
+            Find<ComboBox>(window, "comboBoxLines").SelectedIndex = 0;
+            foreach (string folder in new[] { "/proc", Folder })
+            {
+                Answer(() => Click(window, "buttonStartWriting"), DialogResult.OK, folder);
+                Directory.Delete(Folder, true);
+                Press("pedals", Enumerable.Range(1, 60).Select(value => "X " + value).ToArray());
+                Assert.Equal(folder == Folder, WorkerMessage() == "Couldn't find Saving Directory!");
+                foreach (int value in new[] { 777, 778 })
+                {
+                    Press("pedals", "X " + value);
+                    WaitFor(() => Field<int>(window, "CurrThrottleVal") == value, "the worker to go on");
+                }
+                Click(window, "buttonStartWriting");
+                Assert.False(window.isWriting());
+                Directory.CreateDirectory(Folder);
+            }
+
+            Answer(() => Click(window, "buttonStartWriting"), DialogResult.OK, Folder);
+            Press("pedals", "Y 500");
+            WaitFor(() => Field<int>(window, "CurrBrakeVal") == 500);
+            Click(window, "buttonStartWriting");
+            Assert.Equal(new[] { "500" }, CsvFiles().Single().Skip(8).Select(row => row.Split(';')[5]));
         }
 
         [Fact]

@@ -61,7 +61,7 @@ namespace PriveZa.Tests
             foreach (int col in cols.Length > 0 ? cols : new[] { 1, 2, 3, 4, 5 })
             {
                 int count = col == 1 ? 8 : col == 2 ? 4 : 0;
-                Device("col0" + col, col, Board + col + "#7&1&0", count, 32, col == 1 ? 1 : 0, axes.Take(count).ToArray());
+                Device("col0" + col, col, Board + col + "#7&1&0", count, 32, col == 1 ? 2 : 0, axes.Take(count).ToArray());
             }
         }
 
