@@ -343,11 +343,13 @@ namespace PriveZa
             if (RawOffset == 0)
             {
                 lblAxe.Text = "Throttle";
+                Axe_Brush.Dispose();
                 Axe_Brush = new SolidBrush(Color.Green);
             }
             else if (RawOffset == 4)
             {
                 lblAxe.Text = "Brake";
+                Axe_Brush.Dispose();
                 Axe_Brush = new SolidBrush(Color.DarkRed);
             }
 
@@ -369,6 +371,7 @@ namespace PriveZa
                         if (CurrBytePoint < BytePoint.Lo)
                         {
                             closeWindow = false;
+                            Axe_Brush.Dispose();
                             Axe_Brush = new SolidBrush(Color.Blue);
                         }
                         else if (CurrBytePoint == BytePoint.Lo)
@@ -377,6 +380,7 @@ namespace PriveZa
                             lbl_BytePoint.Visible = true;
                             lblStage.Visible = true;
                             lblStage.Text = "BytePoint 1";
+                            Axe_Brush.Dispose();
                             Axe_Brush = new SolidBrush(Color.Blue);
                             TEst();
                             backgroundWorker_Event.RunWorkerAsync();
@@ -390,6 +394,7 @@ namespace PriveZa
                             lbl_BytePoint.Visible = true; 
                             lblStage.Visible = true;
                             lblStage.Text = "BytePoint 2";
+                            Axe_Brush.Dispose();
                             Axe_Brush = new SolidBrush(Color.Blue);
                             TEst();
                             backgroundWorker_Event.RunWorkerAsync();
