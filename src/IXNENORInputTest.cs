@@ -229,11 +229,11 @@ namespace PriveZa
 
 
                 // This is for the IXNENOR Device only and doesn't apply to any other Device.
-                int xyz = joy.Properties.ProductId;
-                int abc = joy.Properties.VendorId;
+                int productId = joy.Properties.ProductId;
+                int vendorId = joy.Properties.VendorId;
                 // Sets IXNENOR_Device only for this one vendor and product ID pair. The flag later
                 // moves groupBox1 to the top and tightens the window margins.
-                if (xyz == 0xF4C3 && abc == 0x04D8)
+                if (productId == 0xF4C3 && vendorId == 0x04D8)
                 {
                     IXNENOR_Device = true;
                 }
@@ -270,11 +270,11 @@ namespace PriveZa
                     int PSX = 10;
                     int PSY = 12;
                     ButtonTitle = new Point(PSX, PSY);
-                    Label Divvie = new Label();
-                    Divvie.Location = ButtonTitle;
-                    Divvie.Text = "Buttons";
-                    Divvie.Height = 14;
-                    groupBox1.Controls.Add(Divvie);
+                    Label titleLabel = new Label();
+                    titleLabel.Location = ButtonTitle;
+                    titleLabel.Text = "Buttons";
+                    titleLabel.Height = 14;
+                    groupBox1.Controls.Add(titleLabel);
                     
                 
 
@@ -599,9 +599,9 @@ namespace PriveZa
                 textBox1.AppendText(joy.Properties.InstanceName + n);
                 label1.Text = joy.Properties.InstanceName;
                 // This is for the IXNENOR Device only and doesn't apply to any other Device.
-                int xyz = joy.Properties.ProductId;
-                int abc = joy.Properties.VendorId;
-                if (xyz == 0xF4C3 && abc == 0x04D8)
+                int productId = joy.Properties.ProductId;
+                int vendorId = joy.Properties.VendorId;
+                if (productId == 0xF4C3 && vendorId == 0x04D8)
                 {
                     IXNENOR_Device = true;
                 }
@@ -638,12 +638,12 @@ namespace PriveZa
                 // button rows start at Y = 25 + 14 = 39.
                 var VerticalPosition = ButtonRow * 30 + Right_Most_Panel_X + 9;
                 RotaryTitle = new Point(HorsePosition, VerticalPosition);
-                Label Divvie = new Label();
-                Divvie.Location = RotaryTitle;
-                Divvie.Text = "Rotary Switch Position Buttons";
-                Divvie.Height = 14;
-                Divvie.Width = 250;
-                groupBox1.Controls.Add(Divvie);
+                Label titleLabel = new Label();
+                titleLabel.Location = RotaryTitle;
+                titleLabel.Text = "Rotary Switch Position Buttons";
+                titleLabel.Height = 14;
+                titleLabel.Width = 250;
+                groupBox1.Controls.Add(titleLabel);
                 Right_Most_Panel_X += 4;
                 for (int i = 0; i < 32; i++)
                 {
@@ -864,9 +864,9 @@ namespace PriveZa
                 textBox1.AppendText(joy.Properties.InstanceName + n);
                 label1.Text = joy.Properties.InstanceName;
                 // This is for the IXNENOR Device only and doesn't apply to any other Device.
-                int xyz = joy.Properties.ProductId;
-                int abc = joy.Properties.VendorId;
-                if (xyz == 0xF4C3 && abc == 0x04D8)
+                int productId = joy.Properties.ProductId;
+                int vendorId = joy.Properties.VendorId;
+                if (productId == 0xF4C3 && vendorId == 0x04D8)
                 {
                     IXNENOR_Device = true;
                 }
@@ -899,12 +899,12 @@ namespace PriveZa
                 var HorsePosition = (int)10;
                 var VerticalPosition = ButtonRow * 30 + Right_Most_Panel_X + 9;
                 RotaryTitle = new Point(HorsePosition, VerticalPosition);
-                Label Divvie = new Label();
-                Divvie.Location = RotaryTitle;
-                Divvie.Text = "Encoder Button Positions";
-                Divvie.Height = 14;
-                Divvie.Width = 250;
-                groupBox1.Controls.Add(Divvie);
+                Label titleLabel = new Label();
+                titleLabel.Location = RotaryTitle;
+                titleLabel.Text = "Encoder Button Positions";
+                titleLabel.Height = 14;
+                titleLabel.Width = 250;
+                groupBox1.Controls.Add(titleLabel);
                 Right_Most_Panel_X += 4;
                 for (int i = 0; i < 32; i++)
                 {
@@ -1115,9 +1115,9 @@ namespace PriveZa
                 textBox1.AppendText(joy.Properties.InstanceName + n);
                 label1.Text = joy.Properties.InstanceName;
                 // This is for the IXNENOR Device only and doesn't apply to any other Device.
-                int xyz = joy.Properties.ProductId;
-                int abc = joy.Properties.VendorId;
-                if (xyz == 0xF4C3 && abc == 0x04D8)
+                int productId = joy.Properties.ProductId;
+                int vendorId = joy.Properties.VendorId;
+                if (productId == 0xF4C3 && vendorId == 0x04D8)
                 {
                     IXNENOR_Device = true;
                 }
@@ -1150,12 +1150,12 @@ namespace PriveZa
                 var HorsePosition = (int)10;
                 var VerticalPosition = ButtonRow * 30 + Right_Most_Panel_X + 9;
                 RotaryTitle = new Point(HorsePosition, VerticalPosition);
-                Label Divvie = new Label();
-                Divvie.Location = RotaryTitle;
-                Divvie.Text = "Rotary Switch Position Buttons";
-                Divvie.Height = 14;
-                Divvie.Width = 250;
-                groupBox1.Controls.Add(Divvie);
+                Label titleLabel = new Label();
+                titleLabel.Location = RotaryTitle;
+                titleLabel.Text = "Rotary Switch Position Buttons";
+                titleLabel.Height = 14;
+                titleLabel.Width = 250;
+                groupBox1.Controls.Add(titleLabel);
                 Right_Most_Panel_X += 4;
                 for (int i = 0; i < 32; i++)
                 {
@@ -1365,9 +1365,9 @@ namespace PriveZa
                 textBox1.AppendText(joy.Properties.InstanceName + n);
                 label1.Text = joy.Properties.InstanceName;
                 // This is for the IXNENOR Device only and doesn't apply to any other Device.
-                int xyz = joy.Properties.ProductId;
-                int abc = joy.Properties.VendorId;
-                if (xyz == 0xF4C3 && abc == 0x04D8)
+                int productId = joy.Properties.ProductId;
+                int vendorId = joy.Properties.VendorId;
+                if (productId == 0xF4C3 && vendorId == 0x04D8)
                 {
                     IXNENOR_Device = true;
                 }
@@ -1400,12 +1400,12 @@ namespace PriveZa
                 var HorsePosition = (int)10;
                 var VerticalPosition = ButtonRow * 30 + Right_Most_Panel_X + 9;
                 RotaryTitle = new Point(HorsePosition, VerticalPosition);
-                Label Divvie = new Label();
-                Divvie.Location = RotaryTitle;
-                Divvie.Text = "Rotary Switch Position Buttons";
-                Divvie.Height = 14;
-                Divvie.Width = 250;
-                groupBox1.Controls.Add(Divvie);
+                Label titleLabel = new Label();
+                titleLabel.Location = RotaryTitle;
+                titleLabel.Text = "Rotary Switch Position Buttons";
+                titleLabel.Height = 14;
+                titleLabel.Width = 250;
+                groupBox1.Controls.Add(titleLabel);
                 Right_Most_Panel_X += 4;
                 for (int i = 0; i < 32; i++)
                 {
@@ -1616,9 +1616,9 @@ namespace PriveZa
                 label1.Text = joy.Properties.InstanceName;
 
                 // This is for the IXNENOR Device only and doesn't apply to any other Device.
-                int xyz = joy.Properties.ProductId;
-                int abc = joy.Properties.VendorId;
-                if (xyz == 0xF4C3 && abc == 0x04D8)
+                int productId = joy.Properties.ProductId;
+                int vendorId = joy.Properties.VendorId;
+                if (productId == 0xF4C3 && vendorId == 0x04D8)
                 {
                     IXNENOR_Device = true;
                 }
@@ -1647,7 +1647,7 @@ namespace PriveZa
 
                 for (int i = 0; i < buttons; i++)
                 {
-                    if (i < (int)PovCnt * 37)
+                    if (i < PovCnt * 37)
                     {
 
                         if (i - cb * 12 == 12)
