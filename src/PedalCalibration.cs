@@ -140,7 +140,7 @@ namespace PriveZa
         /// On entering the second stage, the position held when the first stage was confirmed
         /// becomes the first bite point.
         /// </summary>
-        private void TEst()
+        private void StartBytePointStage()
         {
             Lo = 0;
             Hi = 65535;
@@ -382,7 +382,7 @@ namespace PriveZa
                             lblStage.Text = "BytePoint 1";
                             Axe_Brush.Dispose();
                             Axe_Brush = new SolidBrush(Color.Blue);
-                            TEst();
+                            StartBytePointStage();
                             backgroundWorker_Event.RunWorkerAsync();
                             // Returning here skips ResetValue, so the clutch range just sent to
                             // the device stays in place during bite-point capture.
@@ -396,14 +396,14 @@ namespace PriveZa
                             lblStage.Text = "BytePoint 2";
                             Axe_Brush.Dispose();
                             Axe_Brush = new SolidBrush(Color.Blue);
-                            TEst();
+                            StartBytePointStage();
                             backgroundWorker_Event.RunWorkerAsync();
                             return;
                         }
                         else
                         {
                             // Orders the two captured points so Lo is never above Hi. If they are
-                            // equal, Hi keeps the value set in TEst.
+                            // equal, Hi keeps the value set in StartBytePointStage.
                             if (Curr_val > Lo_BytePoint) Hi_BytePoint = Curr_val;
                             else if (Curr_val < Lo_BytePoint)
                             {
@@ -462,12 +462,12 @@ namespace PriveZa
             // solely through ClutchBytePoint.
             if (CurrBytePoint < BytePoint.Lo)
             {
-                MainForm.SendPedalCalMax((int)RawOffset / 4, (int)Hi);
-                MainForm.SendPedalCalMin((int)RawOffset / 4, (int)Lo);
+                MainForm.SendPedalCalMax(RawOffset / 4, (int)Hi);
+                MainForm.SendPedalCalMin(RawOffset / 4, (int)Lo);
             }
 
             // Cleared before NextAxe. If NextAxe closes the window, FormClosing then saves rather
-            // than asking to revert. ResetValue or TEst sets it again when another stage follows.
+            // than asking to revert. ResetValue or StartBytePointStage sets it again when another stage follows.
             inProgressCal = false;
 
             NextAxe();
