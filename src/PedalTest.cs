@@ -30,7 +30,7 @@ namespace PriveZa
         /// Shared stop request for whichever worker is running. The worker clears it after its
         /// final write.
         /// </summary>
-        bool StophWriting = false;
+        bool StopWriting = false;
         /// <summary>
         /// Set once a failed write has been reported, so a writing session shows one message.
         /// </summary>
@@ -329,9 +329,9 @@ namespace PriveZa
 
                 // A file is written only once the buffer holds more than LinesPerFile rows, and
                 // one pass can add several events, so a full file has at least LinesPerFile + 1
-                // rows. StophWriting forces the last partial buffer out before the flag is
+                // rows. StopWriting forces the last partial buffer out before the flag is
                 // cleared.
-                if (csv_events.Count > LinesPerFile || StophWriting)
+                if (csv_events.Count > LinesPerFile || StopWriting)
                 {
                     try
                     {
@@ -342,14 +342,14 @@ namespace PriveZa
                         // The rows are kept for a later pass, as when the folder is missing.
                         ShowSaveError(ex.Message);
                     }
-                    if (StophWriting)
+                    if (StopWriting)
                     {
                         // Writing ends here, so no event is buffered after the last file, and
                         // rows that could not be written are not carried into the next session.
                         isWriting2File = false;
                         csv_events.Clear();
                         SaveErrorShown = false;
-                        StophWriting = false;
+                        StopWriting = false;
                     }
                 }
                 else
@@ -466,7 +466,7 @@ namespace PriveZa
                     }
                 }
 
-                if (Pullevents.Count > LinesPerFile || StophWriting)
+                if (Pullevents.Count > LinesPerFile || StopWriting)
                 {
                     try
                     {
@@ -476,12 +476,12 @@ namespace PriveZa
                     {
                         ShowSaveError(ex.Message);
                     }
-                    if (StophWriting)
+                    if (StopWriting)
                     {
                         isWriting2File = false;
                         Pullevents.Clear();
                         SaveErrorShown = false;
-                        StophWriting = false;
+                        StopWriting = false;
                     }
                 }
 
@@ -797,9 +797,9 @@ namespace PriveZa
         private bool StopEventWriting()
         {
             // Handshake with the running worker: the worker writes what is buffered, drops
-            // isWriting2File and then clears StophWriting, so no buffered rows are left behind.
-            StophWriting = true;
-            while (StophWriting)
+            // isWriting2File and then clears StopWriting, so no buffered rows are left behind.
+            StopWriting = true;
+            while (StopWriting)
             {
                 Thread.Sleep(1);
             }
@@ -836,8 +836,8 @@ namespace PriveZa
         {
             // Same handshake as StopEventWriting, but answered by the polling worker after
             // CSVWritePulls.
-            StophWriting = true;
-            while (StophWriting)
+            StopWriting = true;
+            while (StopWriting)
             {
                 Thread.Sleep(1);
             }
