@@ -363,8 +363,8 @@ namespace PriveZa
 
                                     Axes[ax].lblMax.Invoke(new MethodInvoker(() =>
                                     {
-                                        var jmin = Convert.ToInt32(Axes[ax].lblMax.Text);
-                                        if (ax_values[ax] > jmin) Axes[ax].lblMax.Text = ax_values[ax].ToString();
+                                        var jmax = Convert.ToInt32(Axes[ax].lblMax.Text);
+                                        if (ax_values[ax] > jmax) Axes[ax].lblMax.Text = ax_values[ax].ToString();
                                     }));
                                 }
                         }
